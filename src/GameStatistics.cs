@@ -102,7 +102,7 @@ namespace ColorsGame
                     for (int i = lowestLevel; i <= highestLevel; ++i)
                     {
                         // Load the info of all levels.
-                        Levels[i - lowestLevel] = new LevelInfo()
+                        Levels[i - LowestLevel] = new LevelInfo()
                         {
                             Level = reader.ReadInt32(),
                             TotalPlays = reader.ReadInt32(),

@@ -80,6 +80,31 @@ namespace ColorsGame.Tests
         }
 
         [Fact]
+        public void LoadPutsANarrowerRangeAtItsOwnLevels()
+        {
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            writer.Write(6);
+            writer.Write(7);
+            foreach (int level in new[] { 6, 7 })
+            {
+                writer.Write(level);
+                writer.Write(level * 2);
+                writer.Write(level);
+                writer.Write(level * 10);
+            }
+            stream.Position = 0;
+
+            var stats = new GameStatistics();
+            stats.NewGame(5);
+            Assert.True(stats.Load(new BinaryReader(stream)));
+            Assert.Equal(1, stats.LevelPlays(5));
+            Assert.Equal(12, stats.LevelPlays(6));
+            Assert.Equal(70, stats.LowestPlaytime(7));
+            Assert.Equal(0, stats.LevelPlays(8));
+        }
+
+        [Fact]
         public void LevelInfoViewModelComputesPercentagesAndRecord()
         {
             var row = new LevelInfoViewModel(new LevelInfo { Level = 9, TotalPlays = 7, Wins = 3, LowestPlaytime = 3725 });
