@@ -159,41 +159,13 @@ namespace ColorsGame
 
         }
         #region inotify implementation
-        private PropertyChangedEventHandler eventHandler;
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                // Lock-free add: the loop retries until no other thread has replaced the handler
-                // between the read and the swap.
-                PropertyChangedEventHandler handler = this.eventHandler;
-                PropertyChangedEventHandler prvHandler;
-                do
-                {
-                    prvHandler = handler;
-                    PropertyChangedEventHandler newHandler = (PropertyChangedEventHandler)Delegate.Combine(prvHandler, value);
-                    handler = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.eventHandler, newHandler, prvHandler);
-                } while (handler != prvHandler);
-            }
-            remove
-            {
-                // Lock-free remove, retried in the same way as add.
-                PropertyChangedEventHandler handler = this.eventHandler;
-                PropertyChangedEventHandler prvHandler;
-                do
-                {
-                    prvHandler = handler;
-                    PropertyChangedEventHandler newHandler = (PropertyChangedEventHandler)Delegate.Remove(prvHandler, value);
-                    handler = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.eventHandler, newHandler, prvHandler);
-                } while (handler != prvHandler);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
 
         private void OnPropertyChanged(string name)
         {
-            if (this.eventHandler != null)
+            if (PropertyChanged != null)
             {
-                this.eventHandler(this, new PropertyChangedEventArgs(name));
+                PropertyChanged(this, new PropertyChangedEventArgs(name));
             }
         }
         #endregion
