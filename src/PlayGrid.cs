@@ -104,7 +104,7 @@ namespace ColorsGame
         public int ChangeColor(int key)
         {
             // mark cells connected to 0,0 whose color is the same with 0,0
-            ChangeColor(0, 0, m_cells[0, 0]);
+            MarkRegion(0, 0, m_cells[0, 0]);
 
             // assign given color to marked cells
             for (int i = 0; i < Size; ++i)
@@ -139,7 +139,7 @@ namespace ColorsGame
         }
 
         // mark a given cell and all its neighbors with the same colors connected to it
-        private void ChangeColor(int row, int col, int oldkey)
+        private void MarkRegion(int row, int col, int oldkey)
         {
             // Marking before visiting the neighbors keeps the search from returning to this cell.
             m_cells[row, col] |= MARK_MASK; // mark the cell
@@ -153,7 +153,7 @@ namespace ColorsGame
                     ((m_cells[y, x] & MARK_MASK) != MARK_MASK) && // not already marked
                     m_cells[y, x] == oldkey) // same color
                 {
-                    ChangeColor(y, x, oldkey); // mark it
+                    MarkRegion(y, x, oldkey); // mark it
                 }
             }
 
