@@ -243,16 +243,13 @@ namespace ColorsGame
         {
             using (BinaryWriter bw = new BinaryWriter(File.Create(filename)))
             {
-                char[] chars = new char[] { 'C', 'G' };
-                int version = 1;
-
                 // File layout: the chars 'C' and 'G', then as int32 the version, grid size, window
                 // theme id and color theme id, followed by the statistics. Load reads the fields
                 // in this same order.
-                bw.Write(chars[0]); // magic number
-                bw.Write(chars[1]); //
+                bw.Write('C'); // magic number
+                bw.Write('G'); //
 
-                bw.Write(version); // version for file
+                bw.Write(CurrentFileVersion); // version for file
 
                 //write data
                 bw.Write(GridSize);
