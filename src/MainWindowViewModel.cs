@@ -41,7 +41,7 @@ namespace ColorsGame
             get { return (List<ColorTheme>)GetValue(ColorThemesProperty); }
             set { SetValue(ColorThemesProperty, value); }
         }
-        public PlayGrid PlayGrid // model for the maze
+        public PlayGrid PlayGrid // model for the game
         {
             get { return (PlayGrid)GetValue(PlayGridProperty); }
             set { SetValue(PlayGridProperty, value); }
@@ -225,17 +225,16 @@ namespace ColorsGame
             string folder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             // Both slashes matter: the system folder path has no trailing separator, and the file
             // name is appended after it.
-            const string folderMaze = @"\WelleNo\ColorsGame\";
-            return folder + folderMaze;
+            const string appFolder = @"\WelleNo\ColorsGame\";
+            return folder + appFolder;
         }
 
         // current storage file
         string GetStorageFile()
         {
-            string fileMaze = GetStorageFolder();
+            string folder = GetStorageFolder();
             // One settings file per Windows user name.
-            string filename = fileMaze + Environment.UserName + ".cgs";
-            return filename;
+            return folder + Environment.UserName + ".cgs";
         }
 
         // save table size and theme to file
