@@ -287,12 +287,12 @@ namespace ColorsGame
                             int themeid = br.ReadInt32();
                             // An id that matches no theme falls back to the first theme in the
                             // list.
-                            WindowTheme = WindowThemes.Where<WindowTheme>(t => t.Id == themeid).FirstOrDefault<WindowTheme>();
+                            WindowTheme = WindowThemes.Where(t => t.Id == themeid).FirstOrDefault();
                             if (WindowTheme == null)
                                 WindowTheme = WindowThemes[0];
 
                             themeid = br.ReadInt32();
-                            ColorTheme = ColorThemes.Where<ColorTheme>(t => t.Id == themeid).FirstOrDefault<ColorTheme>();
+                            ColorTheme = ColorThemes.Where(t => t.Id == themeid).FirstOrDefault();
                             if (ColorTheme == null)
                                 ColorTheme = ColorThemes[0];
 
