@@ -17,7 +17,7 @@ namespace ColorsGame
     public class GameStatistics
     {
         private const int LowestLevel = 5;
-        private const int HightestLevel = 50;
+        private const int HighestLevel = 50;
 
         public LevelInfo[] Levels { get; private set; }
         public void NewGame(int level)
@@ -54,8 +54,8 @@ namespace ColorsGame
 
         public GameStatistics()
         {
-            Levels = new LevelInfo[HightestLevel - LowestLevel + 1];
-            for (int i = LowestLevel; i <= HightestLevel; ++i)
+            Levels = new LevelInfo[HighestLevel - LowestLevel + 1];
+            for (int i = LowestLevel; i <= HighestLevel; ++i)
             {
                 Levels[i - LowestLevel] = new LevelInfo(){Level = i};
             }
@@ -71,8 +71,8 @@ namespace ColorsGame
             {
                 // Save info that identifies the Level
                 writer.Write(LowestLevel);
-                writer.Write(HightestLevel);
-                for(int i = LowestLevel; i <= HightestLevel; ++i)
+                writer.Write(HighestLevel);
+                for(int i = LowestLevel; i <= HighestLevel; ++i)
                 {
                     // Save the info of all levels.
                     writer.Write(Levels[i - LowestLevel].Level);
@@ -97,7 +97,7 @@ namespace ColorsGame
                 // Bounds outside 5..50 return false and leave Levels as it was. A stream that ends
                 // early makes ReadInt32 throw EndOfStreamException, after the earlier levels have
                 // already been replaced.
-                if (lowestLevel >= LowestLevel && highestLevel <= HightestLevel)
+                if (lowestLevel >= LowestLevel && highestLevel <= HighestLevel)
                 {
                     for (int i = lowestLevel; i <= highestLevel; ++i)
                     {
