@@ -17,8 +17,7 @@ namespace ColorsGame
                 throw new InvalidOperationException("The target must be a boolean");
             }
 
-            bool val = (bool)value;
-            return !val;
+            return !(bool)value;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -29,8 +28,7 @@ namespace ColorsGame
                 throw new InvalidOperationException("The target must be a boolean");
             }
 
-            bool val = (bool)value;
-            return !val;
+            return !(bool)value;
         }
     }
 }
